@@ -168,33 +168,33 @@ namespace LorlaVex.ASAP2
 				{
 					switch (varDec.Class)
 					{
-						case ClassID.UCHARVAR:
-						case ClassID.UINTVAR:
+						case ClassID.var:
+						case ClassID.@enum:
 							AddCharacteristicVar(varDec);
 							break;
-						case ClassID.UINT_ARR:
+						case ClassID.array:
 							AddCharacteristicArray(varDec);
 							break;
-						case ClassID.BIT_ARR:
+						case ClassID.bitfield:
 							AddCharacteristicBitfield(varDec);
 							break;
-						case ClassID.STR_ARR:
+						case ClassID.text:
 							AddCharacteristicText(varDec, null);
 							break;
-						case ClassID.INTERPUINT:
+						case ClassID.prelookup:
 							AddPrelookup(varDec);
 							break;
-						case ClassID.INT_DATA:
+						case ClassID.interpolation_1d:
 							AddCharacteristicCurve(varDec);
 							break;
-						case ClassID.TABLE_DATA:
+						case ClassID.interpolation_2d:
 							AddCharacteristicMap(varDec);
 							break;
-						case ClassID.UINT_ENUMARR:
+						case ClassID.enumarr:
 							this.ProcessEnumArr(varDec, true);
 							break;
-						case ClassID.REC_ARR:
-						case ClassID.REC_PTR_ARR:
+						case ClassID.record:
+						case ClassID.recarr:
 							AddItemsFromRecord(varDec, true);
 							break;
 						default:
@@ -206,22 +206,22 @@ namespace LorlaVex.ASAP2
 				{
 					switch(varDec.Class)
 					{
-						case ClassID.UCHARVAR:
-						case ClassID.UINTVAR:
+						case ClassID.var:
+						case ClassID.@enum:
 							AddMeasurementVar(varDec);
 							break;
-						case ClassID.UINT_ARR:
+						case ClassID.array:
 							AddMeasurementArray(varDec);
 							break;
-						case ClassID.BIT_ARR:
+						case ClassID.bitfield:
 							AddMeasurementBitfield(varDec);
 							break;
-						case ClassID.STR_ARR:
+						case ClassID.text:
 							// Read-only strings still become ASCII characteristics, marked
 							// ReadOnly, because measurements are not used for text.
 							AddCharacteristicText(varDec, new ReadOnly());
 							break;
-						case ClassID.UINT_ENUMARR:
+						case ClassID.enumarr:
 							this.AddItemsFromEnumArr(varDec, false);
 							break;
 						default:
@@ -914,26 +914,22 @@ namespace LorlaVex.ASAP2
 
 		DataType ConvertTypeID(TypeID source)
 		{
-			if (source == TypeID.BYTE || source == TypeID.UBYTE)
+			if (source == TypeID.uint8 || source == TypeID.@char)
 				return DataType.UBYTE;
-			else if (source == TypeID.SHORT)
+			else if (source == TypeID.int16)
 				return DataType.SWORD;
-			else if (source == TypeID.LONG)
+			else if (source == TypeID.int32)
 				return DataType.SLONG;
-			else if (source == TypeID.SBYTE)
+			else if (source == TypeID.int8)
 				return DataType.SBYTE;
-			else if (source == TypeID.WORD)
+			else if (source == TypeID.uint16)
 				return DataType.UWORD;
-			else if (source == TypeID.DWORD)
+			else if (source == TypeID.uint32)
 				return DataType.ULONG;
-			else if (source == TypeID.FLOAT)
+			else if (source == TypeID.real32)
 				return DataType.FLOAT32_IEEE;
-			else if (source == TypeID.DOUBLE)
+			else if (source == TypeID.real64)
 				return DataType.FLOAT64_IEEE;
-			else if (source == TypeID.BIT)
-				return DataType.UBYTE;
-			else if (source == TypeID.ENUM)
-				return DataType.UBYTE;
 			else
 				return DataType.UBYTE;
 		}
@@ -944,22 +940,22 @@ namespace LorlaVex.ASAP2
 
 			switch (source)
 			{
-				case TypeID.SBYTE:
+				case TypeID.int8:
 					upperLower = new double[] { -128, 127 };
 					break;
-				// UBYTE and BYTE both get 0..255, matching ConvertTypeID, which maps both to
+				// char and uint8 both get 0..255, matching ConvertTypeID, which maps both to
 				// DataType.UBYTE.
-				case TypeID.UBYTE:
-				case TypeID.BYTE:
+				case TypeID.@char:
+				case TypeID.uint8:
 					upperLower = new double[] { 0, 255 };
 					break;
-				case TypeID.SHORT:
+				case TypeID.int16:
 					upperLower = new double[] { Int16.MinValue, Int16.MaxValue };
 					break;
-				case TypeID.WORD:
+				case TypeID.uint16:
 					upperLower = new double[] { 0, UInt16.MaxValue };
 					break;
-				case TypeID.LONG:
+				case TypeID.int32:
 					upperLower = new double[] { Int32.MinValue, Int32.MaxValue };
 					break;
 				default:

@@ -59,8 +59,8 @@ namespace LorlaVex.ASAP2
                 return;
             }
 
-            // The log is only written from the finalizer, so messages reach disk at some point
-            // after Main returns, not at each Add.
+            // The log is written when the process exits, after a success or a failure, not at
+            // each Add.
             XmlMessageWriter log = new XmlMessageWriter(Options.LogfilePath);
 
             try

@@ -104,14 +104,14 @@ namespace LorlaVex.ASAP2
                 {
                     axisLookup[v.Name].Address = (int)address[rw];
                 }
-                else if (v.Class == ClassID.Enum)
+                else if (v.Class == ClassID.enumarr)
                 {
                     // If the VarDec is an enum, there may be no corresponding A2L object.  Enums are 
                     // a specific datatype within the ECU mapping, and therefore deserve specific 
                     // consideration here
                     AddressForEnumFields(v, address[rw], charLookup, measLookup);                   
                 }
-                else if ((v.Class == ClassID.EnumArray) || (v.Class == ClassID.Record))
+                else if ((v.Class == ClassID.recarr) || (v.Class == ClassID.record))
                 {
                     // For the same reasons as an enum, these types may not be specified
                     AddressForRecordFields(v, address[rw], charLookup, measLookup, axisLookup); 
@@ -122,7 +122,7 @@ namespace LorlaVex.ASAP2
                 }
 
                 // the bit fields are also their own objects - but are also contained within VarDecs
-                if (v.Class == ClassID.BitField)
+                if (v.Class == ClassID.bitfield)
                 {
                     // Every bit of a bitfield shares the bitfield's own address.
                     AddressForAllBits(v, address[rw], charLookup, measLookup);
@@ -146,8 +146,8 @@ namespace LorlaVex.ASAP2
             // 2-byte Word in cal space gives CAL size 6.
             modpar.MemorySegments = new MemorySegment[]
             {            
-                new MemorySegment("CAL", PrgType.Cal, MemoryType.Ram, (int)calSpaceStart, (int)(address[0] - calSpaceStart)),          
-                new MemorySegment("MeasRAM", PrgType.Data, MemoryType.Write, (int)variableSpaceStart, (int)(address[1] - variableSpaceStart))          
+                new MemorySegment("CAL", PrgType.CALIBRATION_VARIABLES, MemoryType.RAM, (int)calSpaceStart, (int)(address[0] - calSpaceStart)),          
+                new MemorySegment("MeasRAM", PrgType.DATA, MemoryType.RAM, (int)variableSpaceStart, (int)(address[1] - variableSpaceStart))          
             };
 
             // Byte alignment of 1 for all types matches the packed layout above, which never pads
@@ -230,17 +230,17 @@ namespace LorlaVex.ASAP2
         {
             switch (v.Class)
             {
-                case ClassID.Record:
-                case ClassID.EnumArray:
+                case ClassID.record:
+                case ClassID.recarr:
                     return v.ByteLen;
-                case ClassID.Table2D:
-                case ClassID.Enum:
+                case ClassID.array:
+                case ClassID.enumarr:
                     return (uint)((v.ColLen * v.RowLen) * SizeOfTypeID(v.Type));
-                case ClassID.Var:
-                case ClassID.BitField:
-                case ClassID.OrdEnum:
+                case ClassID.var:
+                case ClassID.bitfield:
+                case ClassID.@enum:
                     return SizeOfTypeID(v.Type);
-                case ClassID.Curve:
+                case ClassID.interpolation_1d:
                     // a curve does not contain its size data - we need to find the prelookup to determine the size of the curve
 
                     foreach (VarDec t in VarDecs)
@@ -253,7 +253,7 @@ namespace LorlaVex.ASAP2
 
                     LogError(string.Format("Could not follow prelookup '{0}' of table {1}", v.Prelookup, v.Name));
                     break;
-                case ClassID.Map:                    
+                case ClassID.interpolation_2d:                    
                     #pragma warning disable 219
 
                     VarDec rowPrelookup = null, colPrelookup = null;
@@ -264,7 +264,7 @@ namespace LorlaVex.ASAP2
                         {
                             rowPrelookup = t;
                         }
-                        else if (t.Name == v.ColPrelookup)
+                        if (t.Name == v.ColPrelookup)
                         {
                             colPrelookup = t;
                         }
@@ -287,9 +287,9 @@ namespace LorlaVex.ASAP2
                         return (uint)((rowPrelookup.OrdArrayLen * colPrelookup.OrdArrayLen) * SizeOfTypeID(v.Type));
                     }
                     break;
-                case ClassID.OrdArray:
+                case ClassID.prelookup:
                     return (uint)(v.OrdArrayLen * SizeOfTypeID(v.Type));
-                case ClassID.Text:
+                case ClassID.text:
                     return v.TextLen;
                 default:
                     LogError(string.Format("Unable to determine size of {0} with class {1}", v.Name, v.Class));
@@ -304,27 +304,27 @@ namespace LorlaVex.ASAP2
         /// </summary>
         uint SizeOfTypeID(TypeID source)
         {
-            if ((source == TypeID.Bool) || (source == TypeID.Byte) || (source == TypeID.Char))
+            if ((source == TypeID.int8) || (source == TypeID.uint8) || (source == TypeID.@char))
             {
                 return sizeof(byte);
             }
-            else if ((source == TypeID.Word) || (source == TypeID.Int))
+            else if ((source == TypeID.uint16) || (source == TypeID.int16))
             {
                 return sizeof(ushort);
             }
-            else if ((source == TypeID.Word24) || (source == TypeID.Int24))
+            else if ((source == TypeID.UINT3) || (source == TypeID.SINT3))
             {
                 return 3;
             }
-            else if ((source == TypeID.dWord) || (source == TypeID.Long))
+            else if ((source == TypeID.uint32) || (source == TypeID.int32))
             {
                 return sizeof(uint);
             }
-            else if (source == TypeID.Float)
+            else if (source == TypeID.real32)
             {
                 return sizeof(float);
             }
-            else if (source == TypeID.Double)
+            else if (source == TypeID.real64)
             {
                 return sizeof(double);
             }

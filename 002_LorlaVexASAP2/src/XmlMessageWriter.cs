@@ -23,6 +23,9 @@ namespace LorlaVex.ASAP2
             }
 
             logPath = path;
+
+            // .NET runs no finalizers when the process exits, so the file is written then.
+            AppDomain.CurrentDomain.ProcessExit += (sender, e) => Write();
         }
 
         // for serialization purposes
@@ -31,8 +34,8 @@ namespace LorlaVex.ASAP2
         }
 
         /// <summary>
-        /// The file is only written when the finalizer runs. Any exception raised there occurs on
-        /// the finalizer thread.
+        /// The file is written when the process exits; a writer collected before that writes it
+        /// here. Any exception raised there occurs on the finalizer thread.
         /// </summary>
         ~XmlMessageWriter()
         {

@@ -77,6 +77,16 @@ namespace LorlaVex.TDB.DataModel
 					{
 						writer.WriteStartElement("VarDec");
 
+						if (v.UnknownAttributes != null)
+						{
+							// Attributes must be written before any child element, so this has to
+							// run while the VarDec start tag is still open.
+							foreach (XmlAttribute a in v.UnknownAttributes)
+							{
+								writer.WriteAttributeString(a.Name, a.Value);
+							}
+						}
+
 						// Order matters: common fields, then numeric scaling, then class, then
 						// class-specific fields, then unknown extras.
 						SaveVardecCommon(v, writer);
@@ -142,21 +152,11 @@ namespace LorlaVex.TDB.DataModel
 						}
 
 						/* extra unknown stuff we need to output as well */
-						if (v.UnknownAttributes != null)
-						{
-							// Attributes must be written before any child element, so this has to
-							// run while the VarDec start tag is still open.
-							foreach (XmlAttribute a in v.UnknownAttributes)
-							{
-								writer.WriteAttributeString(a.Name, a.Value);
-							}
-						}
 						if (v.UnknownElements != null)
 						{
 							foreach (XmlElement e in v.UnknownElements)
 							{
-								// Writes only the element's children, not the element's own tag.
-								e.WriteContentTo(writer);
+								e.WriteTo(writer);
 							}
 						}
 
@@ -268,6 +268,19 @@ namespace LorlaVex.TDB.DataModel
 						}
 					}
 					writer.WriteEndElement();
+				}
+			}
+			else if (prop_info.PropertyType.IsArray)
+			{
+				// An array under XmlElement repeats that element once per item, as Load reads it.
+				var value2 = (object[])prop_info.GetGetMethod().Invoke(source, null);
+				var serializer2 = new XmlSerializer(prop_info.PropertyType.GetElementType(), new XmlRootAttribute(((System.Xml.Serialization.XmlElementAttribute)attributes[0]).ElementName));
+				if (value2 != null)
+				{
+					foreach (var item in value2)
+					{
+						serializer2.Serialize(writer, item, namespaces);
+					}
 				}
 			}
 			else
