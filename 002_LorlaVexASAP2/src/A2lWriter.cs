@@ -54,8 +54,9 @@ namespace LorlaVex.ASAP2
 
             LogDetail(messageWriter, "Transforming the ASAP2 model into " + outputPath);
 
+            // A StreamWriter writes UTF-8 without the byte order mark that ASAP2 readers do not expect.
             using (XmlReader reader = XmlReader.Create(xml))
-            using (Stream output = File.Create(outputPath))
+            using (TextWriter output = new StreamWriter(outputPath))
             {
                 transform.Transform(reader, null, output);
             }
