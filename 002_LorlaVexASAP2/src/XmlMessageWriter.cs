@@ -34,8 +34,8 @@ namespace LorlaVex.ASAP2
         }
 
         /// <summary>
-        /// The file is written when the process exits; a writer collected before that writes it
-        /// here. Any exception raised there occurs on the finalizer thread.
+        /// The file is written when the process exits, by the handler that the constructor adds.
+        /// Any exception raised here occurs on the finalizer thread.
         /// </summary>
         ~XmlMessageWriter()
         {
