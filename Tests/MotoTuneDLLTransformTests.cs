@@ -97,6 +97,8 @@ namespace LorlaVex.ASAP2.Tests
             Assert.Equal(new[] { "CylStates.Bank_1.Cyl_A", "CylStates.Bank_1.Cyl_B", "CylStates.Bank_2.Cyl_A", "CylStates.Bank_2.Cyl_B" },
                 meas.Keys.Where(k => k.StartsWith("CylStates")));
             Assert.Equal(new[] { "Ok", "Misfire" }, vtabs[compu[meas["CylStates.Bank_2.Cyl_B"].Conversion].CompuTabRef].Values.Select(p => p.OutVal));
+            Assert.Equal(new[] { 0x00020006, 0x00020007, 0x00020008, 0x00020009 },
+                meas.Values.Where(m => m.Name.StartsWith("CylStates")).Select(m => m.EcuAddress.Address));
 
             // functions from the | groups
             Assert.Equal(new[] { "Limits", "Fuel", "Idle", "Spark", "Sensors" }, functions["Engine"].SubFunctions);
@@ -144,9 +146,9 @@ namespace LorlaVex.ASAP2.Tests
             string[] formats = { "8.0", "4", "6.20", "1e3" };
             VarDec[] varDecs = formats.Select((f, i) => new VarDec { Name = "V" + i, Class = ClassID.var, Access = "r", Format = f, Gain = i + 1 }).ToArray();
 
-            Module module = Transform(null, varDecs);
-
-            Assert.Equal(new[] { "%8.0", "%4.0", "%8.2", "8.2" }, module.CompuMethods.Select(c => c.Format));
+            // a decimal comma in the culture does not change how the format is read
+            TestFiles.InCulture("de-DE", () => Assert.Equal(new[] { "%8.0", "%4.0", "%8.2", "%8.2" },
+                Transform(null, varDecs).CompuMethods.Select(c => c.Format)));
         }
 
         [Fact]

@@ -66,5 +66,17 @@ namespace LorlaVex.ASAP2.Tests
             Assert.Equal("1", log.SelectSingleNode("/Application_Log/Errors").InnerText);
             Assert.StartsWith("Failed to load MotoTuneDLL xml format", log.SelectSingleNode("//Message[Category='Error']/Text").InnerText);
         }
+
+        [Fact]
+        public void LogThatCannotBeWrittenFailsTheRun()
+        {
+            string dir = TestFiles.NewFolder();
+
+            var run = TestFiles.Run("-m", TestFiles.Example("vardec.xml"), "-o", Path.Combine(dir, "out.a2l"), "-l", Path.Combine(dir, "missing", "run.log"));
+
+            Assert.Equal(1, run.ExitCode);
+            Assert.StartsWith("Failed to write log file:", run.Error);
+            Assert.True(File.Exists(Path.Combine(dir, "out.a2l")));
+        }
     }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 
 using LorlaVex.ASAP2;
@@ -47,6 +48,24 @@ namespace LorlaVex.ASAP2.Tests
                 string output = process.StandardOutput.ReadToEnd();
                 process.WaitForExit();
                 return (process.ExitCode, output, error.Result);
+            }
+        }
+
+        /// <summary>
+        /// Runs the action with the current culture set to the named one.
+        /// </summary>
+        public static void InCulture(string name, Action action)
+        {
+            CultureInfo before = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo(name);
+
+            try
+            {
+                action();
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = before;
             }
         }
 

@@ -62,6 +62,23 @@ namespace LorlaVex.ASAP2.Tests
         }
 
         [Fact]
+        public void EnumArrayWithoutHeadersGivesNoObjectButTakesItsRoom()
+        {
+            HeaderEnum header = new HeaderEnum { EnumDef = new EnumDef { Items = new[] { new NamedValue("A", 0), new NamedValue("B", 1) } } };
+            VarDec trims = new VarDec { Name = "Trims", Class = ClassID.enumarr, Access = "rw", Type = TypeID.uint16, ColLen = 2, RowLen = 2, RowHeader = header, Item = 1 };
+            VarDec states = new VarDec { Name = "States", Class = ClassID.enumarr, Access = "r", Type = TypeID.uint8, ColLen = 2, RowLen = 1, Item = 2 };
+            VarDec after = new VarDec { Name = "After", Class = ClassID.var, Access = "rw", Type = TypeID.uint8, Item = 3 };
+            MessageList log = new MessageList();
+
+            Module module = Update(new MotoTuneDll(new[] { trims, states, after }), log);
+
+            Assert.Equal(unchecked((int)0x80000008), module.Characteristics.Single().Address);
+            Assert.Null(module.Measurements);
+            Assert.Equal(new[] { "EnumArray 'Trims' could not be found in ASAP2 file", "EnumArray 'States' could not be found in ASAP2 file" },
+                log.Texts(MessageCategory.Warning));
+        }
+
+        [Fact]
         public void CurveWithoutItsPrelookupTakesNoRoom()
         {
             VarDec curve = new VarDec { Name = "Curve", Class = ClassID.interpolation_1d, Access = "rw", Type = TypeID.uint16, Prelookup = "Gone", Item = 1 };

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using LorlaVex.ASAP2.DataModel;
 using LorlaVex.TDB.DataModel;
 
@@ -243,8 +244,10 @@ namespace LorlaVex.ASAP2
 
 		private void ProcessEnumArr(VarDec varDec, bool isCharacteristic)
 		{
-			// Do not support geometries other than 1D and 2D
-			if (isCharacteristic && (varDec.ColEnum == null || varDec.ColEnum.Length == 0))
+			// Do not support geometries other than 1D and 2D. Without both headers it goes on to
+			// AddItemsFromEnumArr, which generates nothing for it.
+			if (isCharacteristic && (varDec.ColEnum == null || varDec.ColEnum.Length == 0) &&
+				varDec.ColHeader != null && varDec.ColHeader.EnumDef != null && varDec.RowHeader != null && varDec.RowHeader.EnumDef != null)
 			{
 				// Create the characteristic
 				Characteristic characteristic = CreateCharacteristicCommon(varDec, CharacteristicType.VAL_BLK);
@@ -354,6 +357,9 @@ namespace LorlaVex.ASAP2
 
 					// Rename it
 					tempVarDec.Name = Rules.EnumArrayElementName(varDec, row, col);
+
+					// Place it row by row after the elements before it, as AddressForEnumFields does
+					tempVarDec.Item = varDec.Item + (int)((row * varDec.ColLen + col) * VirtualCalSpaceUpdate.SizeOfTypeID(varDec.Type));
 
 					// Blank out the length to make it be a scalar
 					tempVarDec.RowLen = 0;
@@ -986,16 +992,16 @@ namespace LorlaVex.ASAP2
 			else
 			{
 				// Default ASAP2 format
-				string asapFormat = "8.2";
+				string asapFormat = "%8.2";
 
 				// Convert to an integral
 				try
 				{
-					double integral = Convert.ToDouble(source);
+					double integral = Convert.ToDouble(source, CultureInfo.InvariantCulture);
 					// The digits are taken back out of the parsed number, so a "6.20" format loses
 					// its trailing zero and becomes "%8.2" (6+2). Forms with an exponent, or
 					// parts[1] missing, throw and fall back to the default.
-					string format = string.Format("{0}", integral);
+					string format = string.Format(CultureInfo.InvariantCulture, "{0}", integral);
 
 					string[] parts = format.Split(new char[] { '.' }, StringSplitOptions.RemoveEmptyEntries);
 

@@ -185,6 +185,13 @@ namespace LorlaVex.ASAP2
 
         void AddressForEnumFields(VarDec varDec, uint baseAddress, Dictionary<string, Characteristic> charLookup, Dictionary<string, Measurement> measLookup)
         {
+            // AddItemsFromEnumArr generates no element without both headers, so none can be named.
+            if (varDec.RowHeader == null || varDec.RowHeader.EnumDef == null || varDec.ColHeader == null || varDec.ColHeader.EnumDef == null)
+            {
+                LogWarning(string.Format("EnumArray '{0}' could not be found in ASAP2 file", varDec.Name));
+                return;
+            }
+
             int address = (int)baseAddress;
             int size = (int)(SizeOfTypeID(varDec.Type));
 
@@ -302,7 +309,7 @@ namespace LorlaVex.ASAP2
         /// <summary>
         /// Returns 0 for any type not listed, which callers treat as zero-sized.
         /// </summary>
-        uint SizeOfTypeID(TypeID source)
+        internal static uint SizeOfTypeID(TypeID source)
         {
             if ((source == TypeID.int8) || (source == TypeID.uint8) || (source == TypeID.@char))
             {

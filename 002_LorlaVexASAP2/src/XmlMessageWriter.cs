@@ -35,7 +35,6 @@ namespace LorlaVex.ASAP2
 
         /// <summary>
         /// The file is written when the process exits, by the handler that the constructor adds.
-        /// Any exception raised here occurs on the finalizer thread.
         /// </summary>
         ~XmlMessageWriter()
         {
@@ -157,11 +156,21 @@ namespace LorlaVex.ASAP2
         {
             if (!string.IsNullOrEmpty(logPath))
             {
-                using (TextWriter writer = new StreamWriter(logPath))
+                try
                 {
-                    // GetType() is used so a derived writer serializes its own members too.
-                    XmlSerializer serializer = new XmlSerializer(this.GetType());
-                    serializer.Serialize(writer, this);
+                    using (TextWriter writer = new StreamWriter(logPath))
+                    {
+                        // GetType() is used so a derived writer serializes its own members too.
+                        XmlSerializer serializer = new XmlSerializer(this.GetType());
+                        serializer.Serialize(writer, this);
+                    }
+                }
+                catch (Exception ex)
+                {
+                    // This runs as the process exits, so a log that cannot be written fails the run
+                    // here instead of ending it with an unhandled exception.
+                    Console.Error.WriteLine("Failed to write log file: " + ex.Message);
+                    Environment.ExitCode = 1;
                 }
             }
         }
