@@ -14,7 +14,8 @@ namespace LorlaVex.ASAP2.Tests
         {
             MotoTuneDll loaded = MotoTuneDll.Load(TestFiles.Example("vardec.xml"));
             string path = Path.Combine(TestFiles.NewFolder(), "saved.xml");
-            loaded.Save(path);
+            // saved under a decimal comma, the numbers still read back
+            TestFiles.InCulture("de-DE", () => loaded.Save(path));
             MotoTuneDll saved = MotoTuneDll.Load(path);
 
             Assert.Equal("EngineDemo.dll", saved.DllName);
@@ -38,6 +39,7 @@ namespace LorlaVex.ASAP2.Tests
             Assert.Equal("LoadAxis", v2["FuelMap"].RowPrelookup);
             Assert.Equal("RpmAxis", v2["FuelMap"].ColPrelookup);
             Assert.Equal("6.3", v2["FuelMap"].Format);
+            Assert.Equal(0.001, v2["FuelMap"].Gain);
             Assert.Equal("2nd gear", v2["GearTrims"].RowHeader.EnumDef.Items[1].Name);
             Assert.Equal("High", v2["GearTrims"].ColHeader.EnumDef.Items[2].Name);
             Assert.True(v2["GearTrims"].ColEnum == null || v2["GearTrims"].ColEnum.Length == 0);
@@ -50,8 +52,8 @@ namespace LorlaVex.ASAP2.Tests
         {
             string dir = TestFiles.NewFolder();
             string source = Path.Combine(dir, "source.xml");
-            File.WriteAllText(source, "<VarDecs><VarDec origin=\"tool\"><name>A</name><access>rw</access><class>var</class>" +
-                "<type>uint8</type><vendor><note>kept</note></vendor></VarDec></VarDecs>");
+            File.WriteAllText(source, "<VarDecs build=\"7\"><VarDec origin=\"tool\"><name>A</name><access>rw</access><class>var</class>" +
+                "<type>uint8</type><vendor><note>kept</note></vendor></VarDec><checksum>1F</checksum></VarDecs>");
 
             MotoTuneDll.Load(source).Save(Path.Combine(dir, "saved.xml"));
 
@@ -59,6 +61,8 @@ namespace LorlaVex.ASAP2.Tests
             saved.Load(Path.Combine(dir, "saved.xml"));
             Assert.Equal("tool", saved.SelectSingleNode("/VarDecs/VarDec/@origin").Value);
             Assert.Equal("kept", saved.SelectSingleNode("/VarDecs/VarDec/vendor/note").InnerText);
+            Assert.Equal("7", saved.SelectSingleNode("/VarDecs/@build").Value);
+            Assert.Equal("1F", saved.SelectSingleNode("/VarDecs/checksum").InnerText);
         }
     }
 }

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Concurrent;
+using System.Globalization;
 using System.Xml;
 using System.Xml.Serialization;
 using System.Xml.Schema;
@@ -65,6 +67,14 @@ namespace LorlaVex.TDB.DataModel
 			{
 				writer.WriteStartDocument();
 				writer.WriteStartElement("VarDecs");
+
+				if (UnknownAttributes != null)
+				{
+					foreach (XmlAttribute a in UnknownAttributes)
+					{
+						writer.WriteAttributeString(a.Name, a.Value);
+					}
+				}
 
 				// An empty DLL name is left out rather than written as an empty element.
 				if (!string.IsNullOrEmpty(DllName))
@@ -149,6 +159,11 @@ namespace LorlaVex.TDB.DataModel
 							case ClassID.@enum:
 								SaveVardecArrayProperty(v, writer, "Enum");
 							break;
+
+							case ClassID.record:
+							case ClassID.recarr:
+								SaveVardecProperty(v, writer, "ByteLen");
+							break;
 						}
 
 						/* extra unknown stuff we need to output as well */
@@ -162,6 +177,13 @@ namespace LorlaVex.TDB.DataModel
 
 						// Closes VarDec; the second WriteEndElement below closes VarDecs.
 						writer.WriteEndElement(); // vardec
+					}
+				}
+				if (UnknownElements != null)
+				{
+					foreach (XmlElement e in UnknownElements)
+					{
+						e.WriteTo(writer);
 					}
 				}
 				writer.WriteEndElement();
@@ -232,6 +254,14 @@ namespace LorlaVex.TDB.DataModel
 			}
 		}
 
+		/* a serializer made with its own root builds a new assembly each time, so each one is kept */
+		private static readonly ConcurrentDictionary<string, XmlSerializer> serializers = new ConcurrentDictionary<string, XmlSerializer>();
+
+		private static XmlSerializer SerializerFor(Type type, string rootName)
+		{
+			return serializers.GetOrAdd(type.FullName + " " + rootName, key => new XmlSerializer(type, new XmlRootAttribute(rootName)));
+		}
+
 		/* serialize a single property named <propertyName> from <source>, if not null */
 		private static void SaveVardecArrayProperty(VarDec source, XmlWriter writer, string propertyName)
 		{
@@ -256,7 +286,7 @@ namespace LorlaVex.TDB.DataModel
 					{
 						var value1 = (object[])prop_info.GetGetMethod().Invoke(source, null);
 
-						var serializer1 = new XmlSerializer(prop_info.PropertyType.GetElementType(), new XmlRootAttribute(((System.Xml.Serialization.XmlArrayItemAttribute)attributes[0]).ElementName));
+						var serializer1 = SerializerFor(prop_info.PropertyType.GetElementType(), ((System.Xml.Serialization.XmlArrayItemAttribute)attributes[0]).ElementName);
 						// A null array still writes an empty wrapper element, since the start tag
 						// is already out.
 						if (value1 != null)
@@ -274,7 +304,7 @@ namespace LorlaVex.TDB.DataModel
 			{
 				// An array under XmlElement repeats that element once per item, as Load reads it.
 				var value2 = (object[])prop_info.GetGetMethod().Invoke(source, null);
-				var serializer2 = new XmlSerializer(prop_info.PropertyType.GetElementType(), new XmlRootAttribute(((System.Xml.Serialization.XmlElementAttribute)attributes[0]).ElementName));
+				var serializer2 = SerializerFor(prop_info.PropertyType.GetElementType(), ((System.Xml.Serialization.XmlElementAttribute)attributes[0]).ElementName);
 				if (value2 != null)
 				{
 					foreach (var item in value2)
@@ -285,7 +315,7 @@ namespace LorlaVex.TDB.DataModel
 			}
 			else
 			{
-				var serializer = new XmlSerializer(prop_info.PropertyType, new XmlRootAttribute(((System.Xml.Serialization.XmlElementAttribute)attributes[0]).ElementName));
+				var serializer = SerializerFor(prop_info.PropertyType, ((System.Xml.Serialization.XmlElementAttribute)attributes[0]).ElementName);
 				// A null value is still handed to the serializer, so its output for null applies
 				// here.
 				serializer.Serialize(writer, prop_info.GetGetMethod().Invoke(source, null), namespaces);
@@ -298,7 +328,7 @@ namespace LorlaVex.TDB.DataModel
 			var source_type = source.GetType();
 			var prop_info = source_type.GetProperty(propertyName);
 			var value = prop_info.GetGetMethod().Invoke(source, null);
-			string value_s = (value == null) ? null : value.ToString();
+			string value_s = (value == null) ? null : Convert.ToString(value, CultureInfo.InvariantCulture);
 			if (!string.IsNullOrEmpty(value_s))
 			{
 				var attributes = prop_info.GetCustomAttributes(typeof(System.Xml.Serialization.XmlElementAttribute), true);
