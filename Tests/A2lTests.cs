@@ -15,8 +15,13 @@ namespace LorlaVex.ASAP2.Tests
             A2l a2l = new MotoTuneDLLTransform().Transform(MotoTuneDll.Load(TestFiles.Example("vardec.xml")), null);
             string path = Path.Combine(TestFiles.NewFolder(), "model.xml");
 
-            a2l.Save(path);
-            Module module = A2l.Load(path).Project.Modules[0];
+            a2l.GenerationTimestamp = new System.DateTime(2026, 3, 4, 5, 6, 7);
+            // saved under one culture, read under another
+            TestFiles.InCulture("de-DE", () => a2l.Save(path));
+            A2l loaded = A2l.Load(path);
+            Module module = loaded.Project.Modules[0];
+
+            Assert.Equal(a2l.GenerationTimestamp, loaded.GenerationTimestamp);
 
             Assert.Equal("EngineDemo", module.Name);
             Assert.Equal(a2l.Project.Modules[0].Characteristics.Select(c => c.Name + c.Type + c.Conversion + c.Deposit),

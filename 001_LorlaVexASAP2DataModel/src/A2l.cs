@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 
 
 using System.IO;
@@ -69,13 +70,11 @@ namespace LorlaVex.ASAP2.DataModel
 
         {
 
-            // The "f" pattern (long date, short time) drops seconds and follows the current
-            // culture, so a round trip keeps the time only to the minute.
-            get { return generationTimestamp.ToString("f"); }
+            // The "F" pattern (long date, long time) of the invariant culture keeps the seconds,
+            // and reads back the same under any culture.
+            get { return generationTimestamp.ToString("F", CultureInfo.InvariantCulture); }
 
-            // Parsing uses the current culture, so a file written under another culture may fail
-            // to parse or give a different date.
-            set { generationTimestamp = Convert.ToDateTime(value); }
+            set { generationTimestamp = Convert.ToDateTime(value, CultureInfo.InvariantCulture); }
 
         }
 
