@@ -237,7 +237,7 @@ namespace LorlaVex.ASAP2
 					asap2Names.Add(varDec.Name);
 			}
 		}
-		private void AddItemsFromRecord(VarDec varDec, bool p)
+		private void AddItemsFromRecord(VarDec varDec, bool isCharacteristic)
 		{
 			this.LogWarning(string.Format("Records and Record Arrays are not supported.  No items generated for '{0}'", varDec.Name));
 		}
@@ -257,17 +257,17 @@ namespace LorlaVex.ASAP2
 
 				// A clone is taken so the header enum can be swapped in and its names rewritten
 				// without touching varDec.
-				VarDec tempVarDec1 = varDec.Clone();
+				VarDec tempVarDec = varDec.Clone();
 
-				tempVarDec1.Enum = new EnumDef(varDec.ColHeader.EnumDef);
+				tempVarDec.Enum = new EnumDef(varDec.ColHeader.EnumDef);
 
-				foreach (NamedValue val in tempVarDec1.Enum.Items)
+				foreach (NamedValue val in tempVarDec.Enum.Items)
 					val.Name = Rules.ASAP2Ident(val.Name);
 
 				// Create the X (a.k.a column) axis
 				AxisDescr axisX = new AxisDescr();
 				axisX.Attribute = AxisAttribute.FIX_AXIS;
-				axisX.Conversion = AddCompuMethod(tempVarDec1);
+				axisX.Conversion = AddCompuMethod(tempVarDec);
 				axisX.MaxAxisPoints = (short)varDec.ColLen;
 				axisX.LowerLimit = 0;
 				// The upper limit is the length itself, one past the last index, while the axis
@@ -282,14 +282,14 @@ namespace LorlaVex.ASAP2
 
 				axisX.FixAxisParList = new FixAxisParList(tempList.ToArray());
 
-				tempVarDec1.Enum = new EnumDef(varDec.RowHeader.EnumDef);
+				tempVarDec.Enum = new EnumDef(varDec.RowHeader.EnumDef);
 
-				foreach (NamedValue val in tempVarDec1.Enum.Items)
+				foreach (NamedValue val in tempVarDec.Enum.Items)
 					val.Name = Rules.ASAP2Ident(val.Name);
 
 				AxisDescr axisY = new AxisDescr();
 				axisY.Attribute = AxisAttribute.FIX_AXIS;
-				axisY.Conversion = AddCompuMethod(tempVarDec1);
+				axisY.Conversion = AddCompuMethod(tempVarDec);
 				axisY.MaxAxisPoints = (short)varDec.RowLen;
 				axisY.LowerLimit = 0;
 				axisY.UpperLimit = (double)varDec.RowLen;
@@ -1077,11 +1077,11 @@ namespace LorlaVex.ASAP2
 		/// <summary>
 		/// Adds the enumerated conversion table and returns the name of the item
 		/// </summary>
-		/// <param name="enumm">The enumeration.</param>
+		/// <param name="enumDef">The enumeration.</param>
 		/// <returns></returns>
-		private string AddCompuVtab(EnumDef enumm)
+		private string AddCompuVtab(EnumDef enumDef)
 		{
-			NamedValue[] values = enumm == null ? null : enumm.Items;
+			NamedValue[] values = enumDef == null ? null : enumDef.Items;
 
 			if (values == null)
 				throw new ArgumentNullException("values");

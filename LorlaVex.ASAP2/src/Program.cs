@@ -21,17 +21,17 @@ namespace LorlaVex.ASAP2
             CommandLineParser parser = new CommandLineParser(Environment.CommandLine);
 
             parser.CaseInsensitive = true;
-            parser.AddSwitch("m", new SimpleSwitchHandler(MototuneDllSwitch));
+            parser.AddSwitch("m", new SimpleSwitchHandler(MotoTuneDllSwitch));
             parser.AddSwitch("u", new SimpleSwitchHandler(AddressUpdateSwitch));
             parser.AddSwitch("o", new SimpleSwitchHandler(OutputPathSwitch));
             parser.AddSwitch("l", new SimpleSwitchHandler(LogSwitch));
-            parser.AddSwitch("t", new SimpleSwitchHandler(TranformSwitch));
+            parser.AddSwitch("t", new SimpleSwitchHandler(TransformSwitch));
             parser.AddSwitch("asap1b", new SimpleSwitchHandler(Asap1bSwitch));
             parser.AddSwitch("help", new SimpleSwitchHandler(ShowUsageSwitch));
 
             parser.Parse();
 
-            // MototuneDllSwitch leaves the path unset when the file is missing, so a nonexistent
+            // MotoTuneDllSwitch leaves the path unset when the file is missing, so a nonexistent
             // -m file also ends up here.
             if (string.IsNullOrEmpty(Options.MotoTuneDllPath))
             {
@@ -65,13 +65,13 @@ namespace LorlaVex.ASAP2
 
             try
             {
-                MotoTuneDll mlDll = LoadMotoTuneDll(Options.MotoTuneDllPath, log);
+                MotoTuneDll motoTuneDll = LoadMotoTuneDll(Options.MotoTuneDllPath, log);
 
-                A2l a2l = GenerateA2l(mlDll, log);
+                A2l a2l = GenerateA2l(motoTuneDll, log);
                 
                 // Returns null unless -u VirtualCalSpace was given, in which case addresses are
                 // left as generated.
-                IAddressUpdate updater = CreateAddressUpdater(mlDll, a2l, log);
+                IAddressUpdate updater = CreateAddressUpdater(motoTuneDll, a2l, log);
 
                 if (updater != null)
                 {
@@ -137,7 +137,7 @@ namespace LorlaVex.ASAP2
         /// A missing file only prints a warning; Main then reports the missing path and exits with
         /// code 1.
         /// </summary>
-        static void MototuneDllSwitch(string @switch, string value)        
+        static void MotoTuneDllSwitch(string @switch, string value)        
         {
             if (!File.Exists(value))
 	        {
@@ -162,7 +162,7 @@ namespace LorlaVex.ASAP2
             }
         }
 
-        static void TranformSwitch(string @switch, string value)
+        static void TransformSwitch(string @switch, string value)
         {
             Options.XslTransformPath = value;
         }
@@ -293,11 +293,11 @@ namespace LorlaVex.ASAP2
                 messageWriter.Add(new Message(MessageCategory.Detail, "Loading MotoTuneDll xml format: " + path));
             }
 
-            MotoTuneDll mlDll = null;
+            MotoTuneDll motoTuneDll = null;
 
             try
             {
-                mlDll = MotoTuneDll.Load(path);
+                motoTuneDll = MotoTuneDll.Load(path);
             }
             catch (Exception ex)
             {
@@ -316,7 +316,7 @@ namespace LorlaVex.ASAP2
                 throw new InvalidOperationException("Failed to load MotoTuneDLL", ex);
             }
 
-            return mlDll;
+            return motoTuneDll;
         }
 
         #endregion

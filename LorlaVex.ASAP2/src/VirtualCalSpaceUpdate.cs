@@ -165,19 +165,19 @@ namespace LorlaVex.ASAP2
             {
                 foreach (Bit bit in varDec.Bits)
                 {
-                    string address = Rules.BitfieldBitName(varDec.Name, bit.Name);
+                    string name = Rules.BitfieldBitName(varDec.Name, bit.Name);
 
-                    if (charLookup.ContainsKey(address))
+                    if (charLookup.ContainsKey(name))
                     {
-                        charLookup[address].Address = (int)baseAddress;
+                        charLookup[name].Address = (int)baseAddress;
                     }
-                    else if (measLookup.ContainsKey(address))
+                    else if (measLookup.ContainsKey(name))
                     {
-                        measLookup[address].EcuAddress = new EcuAddress((int)baseAddress);
+                        measLookup[name].EcuAddress = new EcuAddress((int)baseAddress);
                     }
                     else
                     {
-                        LogWarning(string.Format("Bitfield bit '{0}' could not be found in ASAP2 file", address));
+                        LogWarning(string.Format("Bitfield bit '{0}' could not be found in ASAP2 file", name));
                     }
                 }
             }

@@ -138,7 +138,7 @@ namespace LorlaVex.ASAP2
         {
             if (messages == null)
             {
-                throw new ArgumentNullException("messagess");
+                throw new ArgumentNullException("messages");
             }
 
             if (this.messages == null)

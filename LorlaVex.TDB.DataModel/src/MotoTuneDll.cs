@@ -284,16 +284,16 @@ namespace LorlaVex.TDB.DataModel
 					attributes = prop_info.GetCustomAttributes(typeof(System.Xml.Serialization.XmlArrayItemAttribute), true);
 					if (attributes != null)
 					{
-						var value1 = (object[])prop_info.GetGetMethod().Invoke(source, null);
+						var values = (object[])prop_info.GetGetMethod().Invoke(source, null);
 
-						var serializer1 = SerializerFor(prop_info.PropertyType.GetElementType(), ((System.Xml.Serialization.XmlArrayItemAttribute)attributes[0]).ElementName);
+						var serializer = SerializerFor(prop_info.PropertyType.GetElementType(), ((System.Xml.Serialization.XmlArrayItemAttribute)attributes[0]).ElementName);
 						// A null array still writes an empty wrapper element, since the start tag
 						// is already out.
-						if (value1 != null)
+						if (values != null)
 						{
-							foreach(var item in value1)
+							foreach(var item in values)
 							{
-								serializer1.Serialize(writer, item, namespaces);
+								serializer.Serialize(writer, item, namespaces);
 							}
 						}
 					}
@@ -303,13 +303,13 @@ namespace LorlaVex.TDB.DataModel
 			else if (prop_info.PropertyType.IsArray)
 			{
 				// An array under XmlElement repeats that element once per item, as Load reads it.
-				var value2 = (object[])prop_info.GetGetMethod().Invoke(source, null);
-				var serializer2 = SerializerFor(prop_info.PropertyType.GetElementType(), ((System.Xml.Serialization.XmlElementAttribute)attributes[0]).ElementName);
-				if (value2 != null)
+				var values = (object[])prop_info.GetGetMethod().Invoke(source, null);
+				var serializer = SerializerFor(prop_info.PropertyType.GetElementType(), ((System.Xml.Serialization.XmlElementAttribute)attributes[0]).ElementName);
+				if (values != null)
 				{
-					foreach (var item in value2)
+					foreach (var item in values)
 					{
-						serializer2.Serialize(writer, item, namespaces);
+						serializer.Serialize(writer, item, namespaces);
 					}
 				}
 			}
