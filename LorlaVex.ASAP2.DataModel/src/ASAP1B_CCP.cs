@@ -55,7 +55,7 @@ namespace LorlaVex.ASAP2.DataModel
         public ushort Length
         {
             get { return length == null ? (ushort)0 : length.Value; }
-            set { length = (ushort?)value; }
+            set { length = value; }
         }
         /// <summary>
         /// XmlSerializer writes Length only when this is true. The setter does nothing, so
@@ -69,7 +69,7 @@ namespace LorlaVex.ASAP2.DataModel
         public uint CanIdFixed
         {
             get { return canIdFixed == null ? (uint)0 : canIdFixed.Value; }
-            set { canIdFixed = (uint?)value; }
+            set { canIdFixed = value; }
         }
         [XmlIgnore]
         public bool CanIdFixedSpecified { get => canIdFixed != null; set { ;} }
@@ -86,7 +86,7 @@ namespace LorlaVex.ASAP2.DataModel
         public byte FirstPid
         {
             get { return firstPid == null ? (byte)0 : firstPid.Value; }
-            set { firstPid = (byte?)value; }
+            set { firstPid = value; }
         }
         [XmlIgnore]
         public bool FirstPidSpecified { get => firstPid != null; set { ;} }
@@ -153,7 +153,7 @@ namespace LorlaVex.ASAP2.DataModel
         public uint BaudRate
         {
             get { return baudRate == null ? (uint)0 : baudRate.Value; }
-            set { baudRate = (uint?)value; }
+            set { baudRate = value; }
         }
         [XmlIgnore]
         public bool BaudRateSpecified { get => baudRate != null; set { ;} }

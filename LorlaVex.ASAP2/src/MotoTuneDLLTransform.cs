@@ -272,13 +272,13 @@ namespace LorlaVex.ASAP2
 				axisX.LowerLimit = 0;
 				// The upper limit is the length itself, one past the last index, while the axis
 				// points run from 0 to ColLen-1.
-				axisX.UpperLimit = (double)varDec.ColLen;
+				axisX.UpperLimit = varDec.ColLen;
 
 				// Fill the fix axis par list with a number array starting at 0
 				List<double> tempList = new List<double>();
 
 				for (int index = 0; index < varDec.ColLen; index++)
-					tempList.Add((double)index);
+					tempList.Add(index);
 
 				axisX.FixAxisParList = new FixAxisParList(tempList.ToArray());
 
@@ -292,13 +292,13 @@ namespace LorlaVex.ASAP2
 				axisY.Conversion = AddCompuMethod(tempVarDec);
 				axisY.MaxAxisPoints = (short)varDec.RowLen;
 				axisY.LowerLimit = 0;
-				axisY.UpperLimit = (double)varDec.RowLen;
+				axisY.UpperLimit = varDec.RowLen;
 
 				// Fill the fix axis par list with a number array starting at 0
 				tempList = new List<double>();
 
 				for (int index = 0; index < varDec.RowLen; index++)
-					tempList.Add((double)index);
+					tempList.Add(index);
 
 				axisY.FixAxisParList = new FixAxisParList(tempList.ToArray());
 
@@ -534,7 +534,7 @@ namespace LorlaVex.ASAP2
 			Characteristic characteristic = this.CreateCharacteristicCommon(varDec, CharacteristicType.ASCII);
 
 			// Add the row and column dims
-			characteristic.MatrixDim = new MatrixDim((short)varDec.TextLen, (short)1);
+			characteristic.MatrixDim = new MatrixDim((short)varDec.TextLen, 1);
 
 			// Set the limits for all strings
 			characteristic.LowerLimit = 0;

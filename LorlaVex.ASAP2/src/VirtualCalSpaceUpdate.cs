@@ -295,7 +295,7 @@ namespace LorlaVex.ASAP2
                     }
                     break;
                 case ClassID.prelookup:
-                    return (uint)(v.OrdArrayLen * SizeOfTypeID(v.Type));
+                    return v.OrdArrayLen * SizeOfTypeID(v.Type);
                 case ClassID.text:
                     return v.TextLen;
                 default:

@@ -47,8 +47,7 @@ namespace LorlaVex.TDB.DataModel
 			using (System.IO.TextReader reader = new System.IO.StreamReader(filename))
 			{
 				System.Xml.Serialization.XmlSerializer deserializer = new System.Xml.Serialization.XmlSerializer(typeof(MotoTuneDll));
-				MotoTuneDll vardecs = deserializer.Deserialize(reader) as MotoTuneDll;
-				return vardecs;
+				return deserializer.Deserialize(reader) as MotoTuneDll;
 			}
 		}
 
